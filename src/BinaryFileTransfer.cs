@@ -24,7 +24,7 @@ namespace VideoClipBuilder.Common
         public TimeSpan Timeout
         {
             get { return _timeoutSpan; }
-            set { _timeoutSpan = value; }
+            set { _timeoutSpan = value; _timeout.ExpirationTime = value; }
         }
         // a collection of files available for read or write operation
         private Dictionary<string, BinaryFileAccess> _readers = new Dictionary<string, BinaryFileAccess>();
@@ -73,9 +73,6 @@ namespace VideoClipBuilder.Common
             // through SetFileTransferBufferSize.
             this.DefaultBufferSize = 2000;
             this.Timeout = new TimeSpan(0, 15, 0);
-            // The table copies the expiry time here, once, so assigning Timeout afterwards does
-            // not change when idle sessions are dropped.
-            this._timeout.ExpirationTime = this.Timeout;
             // An expired id is torn down as both a reader and a writer, because the table does not
             // record which kind of session it belongs to.
             this._timeout.TimeExpired += new TimedHashTable.TimeExpiredDelegate(_timeout_TimeExpired);
