@@ -39,5 +39,15 @@ namespace VideoClipBuilder.Common.Tests
                 .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
             Application.DoEvents();
         }
+
+        /// <summary>
+        /// Types one character; true when the control refuses it.
+        /// </summary>
+        public static bool KeyRefused(Control control, char key)
+        {
+            KeyPressEventArgs e = new KeyPressEventArgs(key);
+            typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
+            return e.Handled;
+        }
     }
 }

@@ -46,7 +46,13 @@ namespace VideoClipBuilder.Common.Tests
                     ListBox users = Find<ListBox>(form, "listBoxUsers");
                     Assert.Equal(new[] { "admin", "[ADD NEW USER]" }, users.Items.Cast<string>());
 
-                    Find<TextBox>(form, "textBoxUsername").Text = "Carol";
+                    TextBox name = Find<TextBox>(form, "textBoxUsername");
+                    Assert.True(KeyRefused(name, '!'));
+                    Assert.False(KeyRefused(name, 'C'));
+                    name.Text = new string('a', 20);
+                    Assert.True(KeyRefused(name, 'b'));
+                    Assert.False(KeyRefused(name, '\b'));
+                    name.Text = "Carol";
                     Find<TextBox>(form, "textBoxPassword").Text = "pass1";
                     Find<TextBox>(form, "textBoxPassword2").Text = "pass1";
                     RadioButton user_level = Find<RadioButton>(form, "radioUser");
