@@ -83,8 +83,6 @@ namespace VideoClipBuilder.Common
             // Zero and negative sizes are ignored, so such an id keeps using DefaultBufferSize.
             if (buffer_size > 0)
             {
-                // The buffer size table is guarded by the reader lock, yet _RemoveRead removes
-                // from it under the byte counter lock, so the two paths do not exclude each other.
                 lock (this._sync_read)
                 {
                     this._buffersize[fileid] = buffer_size;
@@ -453,11 +451,11 @@ namespace VideoClipBuilder.Common
                         current.StopRead();
                         this._readers.Remove(fileid);
                     }
+                    if (this._buffersize.ContainsKey(fileid)) this._buffersize.Remove(fileid);
                 }
                 lock (this._sync_readbytes)
                 {
                     if (this._reader_bytesread.ContainsKey(fileid)) this._reader_bytesread.Remove(fileid);
-                    if (this._buffersize.ContainsKey(fileid)) this._buffersize.Remove(fileid);
                 }
                 lock (this._sync_file_size)
                 {

@@ -413,9 +413,7 @@ namespace VideoClipBuilder.Common
                 {
                     comboBoxPTZTypes.Items.Add(types[i]);
                 }
-                // Selects the fourth type by default. This needs at least four entries, since the
-                // check above only rules out an empty list.
-                comboBoxPTZTypes.SelectedIndex = 3;
+                comboBoxPTZTypes.SelectedIndex = 0;
 
                 //Comm port combobox
                 for (int i = 1; i < 19; i++)

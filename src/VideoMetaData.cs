@@ -29,10 +29,8 @@ namespace VideoClipBuilder.Common
                     // The file is never disposed here, so its handle stays open until the object
                     // is collected.
                     File f = File.Create(path);
-                    // A file that has no comment still counts as found, so true can come back
-                    // alongside a null or empty id.
                     fileid = f.Tag.Comment;     // the comment tag holds the file id
-                    result = true;
+                    result = !String.IsNullOrEmpty(fileid);
                 }
                 catch (CorruptFileException)
                 {

@@ -211,9 +211,8 @@ namespace VideoClipBuilder.Common.UserInformation
             _OS = false;
         }
         /// <summary>
-        /// This only grants permissions. Apart from na, nothing here sets a flag back to false. It
-        /// changes the fields directly, so no profile code is built and AuthorityChanged is not
-        /// raised.
+        /// This only grants permissions. Apart from na, nothing here sets a flag back to false. Like
+        /// the permission setters, it rebuilds the profile code and raises AuthorityChanged.
         /// </summary>
         public void SetAuthority(AuthoritySections section_to_set)
         {
@@ -245,6 +244,7 @@ namespace VideoClipBuilder.Common.UserInformation
                     _OS = true;
                     break;
             }
+            SetAuthorityString();
         }
         /// <summary>
         /// Reads one character per permission, and only "1" counts as granted. A null, empty or

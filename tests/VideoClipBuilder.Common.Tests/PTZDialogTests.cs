@@ -33,7 +33,7 @@ namespace VideoClipBuilder.Common.Tests
         }
 
         [Fact]
-        public void PTZForm_ReturnsTheSelectedTypesSettings()
+        public void PTZForm_OpensOnTheFirstTypeAndReturnsTheSelectedTypesSettings()
         {
             string[] names = { "Pelco D", "Pelco P", "Kalatel", "Vicon" };
             List<PTZCameraTypeParameters> types = new List<PTZCameraTypeParameters>
@@ -47,12 +47,18 @@ namespace VideoClipBuilder.Common.Tests
             {
                 form.Show();
                 Application.DoEvents();
-                Assert.Equal(Settings(types[3]), Settings(form.GetPTZInformation()));
+                Assert.Equal(Settings(types[0]), Settings(form.GetPTZInformation()));
                 Assert.False(form.PTZInfoChanged);
 
                 Find<ComboBox>(form, "comboBoxPTZTypes").SelectedIndex = 1;
                 Assert.Equal(Settings(types[1]), Settings(form.GetPTZInformation()));
                 Assert.True(form.PTZInfoChanged);
+            }
+            using (PTZForm form = new PTZForm(new[] { names[0], names[1] }, types.GetRange(0, 2)))
+            {
+                form.Show();
+                Application.DoEvents();
+                Assert.Equal(Settings(types[0]), Settings(form.GetPTZInformation()));
             }
         }
 

@@ -33,6 +33,17 @@ namespace VideoClipBuilder.Common.Tests
         }
 
         [Fact]
+        public void SetAuthority_RebuildsTheProfileAtOnce()
+        {
+            UserInfo guest = FromProfile("0001000" + "2" + "00000001");
+
+            guest.Authority.SetAuthority(UserAuthority.AuthoritySections.Backup);
+            Assert.Equal("0001100" + "2" + "00000001", guest.ProfileString);
+            guest.Authority.SetAuthority(UserAuthority.AuthoritySections.na);
+            Assert.Equal("0000000" + "2" + "00000001", guest.ProfileString);
+        }
+
+        [Fact]
         public void ShortAndTwelveCharacterProfiles()
         {
             UserInfo shortProfile = FromProfile("0101");

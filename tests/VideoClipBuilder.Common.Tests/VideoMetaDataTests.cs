@@ -66,13 +66,14 @@ namespace VideoClipBuilder.Common.Tests
         }
 
         [Fact]
-        public void FileId_IsRefusedForAnotherExtensionOrAnEmptyId()
+        public void FileId_IsRefusedForAnotherExtensionOrAnEmptyIdAndNotFoundWhereNoneIsSet()
         {
             string mp4 = WriteMinimalMp4("clip.mp4");
             string other = WriteMinimalMp4("clip.mov");
             VideoMetaData meta = new VideoMetaData();
             string fileid;
 
+            Assert.False(meta.GetFileID(mp4, out fileid));
             Assert.False(meta.SetFileID(other, "a1b2c3d4"));
             Assert.False(meta.GetFileID(other, out fileid));
             Assert.Equal(string.Empty, fileid);
