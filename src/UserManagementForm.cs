@@ -199,6 +199,13 @@ namespace VideoClipBuilder.Common
                 DisplayNotConnected();
                 listBoxUsers.Enabled = false;
             }
+            else
+            {
+                // DisplayNotConnected may have detached the selection handler and disabled the list.
+                listBoxUsers.SelectedIndexChanged -= new EventHandler(this.listBoxUsers_SelectedIndexChanged);
+                listBoxUsers.SelectedIndexChanged += new EventHandler(this.listBoxUsers_SelectedIndexChanged);
+                listBoxUsers.Enabled = true;
+            }
             return ret_val;
         }
 
@@ -533,6 +540,7 @@ namespace VideoClipBuilder.Common
                     { }
                     if (!result)
                     {                        
+                        _dvr_params.UserList.Remove(user_info);
                         DisplayMessageBox("Failed to add user");
                     }
                     else
@@ -602,6 +610,8 @@ namespace VideoClipBuilder.Common
                     if (result == DialogResult.OK)
                     {
                         UserInformation.UserInfo new_info = new UserInformation.UserInfo();
+                        // Carries the selected user's default flag, which GetUserInfoFromUI keeps from being cleared.
+                        new_info.DefaultUser = FindUserInfo(username).DefaultUser;
                         UserInformation.UserInfo existing_info;
                         int index = 0;
                         if (GetUserInfoFromUI(ref new_info))

@@ -131,6 +131,8 @@ namespace VideoClipBuilder.Common.UserInformation
                 this._Camera[i] = false;
             }
             this._ProfileString = TEMPLATE_BASE_GUEST;
+            // The template's mask grants every camera, so it is rewritten from the cameras above.
+            this.SetCameraString();
         }
 
         // Internal methods

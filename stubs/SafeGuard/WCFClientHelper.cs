@@ -29,12 +29,11 @@ namespace SafeGuard.WCF.Utilities
         public T TheService { get; private set; }
 
         /// <summary>
-        /// Keeps the open channel, or opens a new one; false when the server can't be reached.
+        /// Opens a new channel; false when the server can't be reached. A new one each time, since under
+        /// Mono a channel whose server has gone stays Opened.
         /// </summary>
         public bool IsConnected()
         {
-            ICommunicationObject channel = TheService as ICommunicationObject;
-            if (channel != null && channel.State == CommunicationState.Opened) return true;
             _Close();
             try
             {

@@ -96,6 +96,15 @@ namespace VideoClipBuilder.Common.Tests
         }
 
         [Fact]
+        public void ANewUser_IsStoredAndReloadedWithEveryCameraOff()
+        {
+            UserInfo reloaded = FromProfile(new UserInfo().ProfileString);
+
+            Assert.Equal("0001000" + "2" + "00000000", reloaded.ProfileString);
+            Assert.False(reloaded.GetCameraPermission(0) || reloaded.GetCameraPermission(31));
+        }
+
+        [Fact]
         public void DataContractRoundTrip_KeepsTheUser()
         {
             UserInfo info = new UserInfo();

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -67,6 +68,30 @@ namespace VideoClipBuilder.Common.Tests
                     Assert.Equal("pass1", stored.Password);
                     Assert.Equal("0101101" + "1" + "00000005", stored.ProfileString);
                     Assert.Equal("carol", users.SelectedItem);
+                }
+            }
+            finally
+            {
+                host.Close();
+            }
+        }
+
+        [Fact]
+        public void RefusesToUntickTheDefaultUser()
+        {
+            int port = FreePort();
+            ServiceHost host = ClipServerStandIn.Open(port, new VideoBuildParameters().BuildServerServiceName);
+            try
+            {
+                using (UserManagementForm form = ShowForm(port))
+                {
+                    Find<ListBox>(form, "listBoxUsers").SelectedItem = "admin";
+                    Find<CheckBox>(form, "checkBoxDefaultUser").Checked = false;
+                    List<string> messages = AnswerMessageBoxes(() => Find<Button>(form, "buttonUpdate").PerformClick());
+
+                    Assert.Equal(2, messages.Count);
+                    Assert.StartsWith("User Management: Update Failed.", messages[1]);
+                    Assert.True(((ClipServerStandIn)host.SingletonInstance).UserManagementGetUsers()[0].DefaultUser);
                 }
             }
             finally
