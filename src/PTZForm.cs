@@ -515,21 +515,21 @@ namespace VideoClipBuilder.Common
             if (comboBoxPTZSpeedPT.Items.Count > 0)
             {
                 // The number of items equals the speed count, because the list holds the values 1
-                // through max.
+                // through max. A default speed of 0 leaves no item selected and reads back as 0.
                 type_params.PanTiltSpeeds= comboBoxPTZSpeedPT.Items.Count;
-                type_params.DefaultPanTiltSpeed = (int)comboBoxPTZSpeedPT.SelectedItem;
+                type_params.DefaultPanTiltSpeed = (int?)comboBoxPTZSpeedPT.SelectedItem ?? 0;
             }
 
             if (comboBoxPTZSpeedFZ.Items.Count > 0)
             {
                 type_params.FocusZoomSpeeds = comboBoxPTZSpeedFZ.Items.Count;
-                type_params.DefaultFocusZoomSpeed = (int)comboBoxPTZSpeedFZ.SelectedItem;
+                type_params.DefaultFocusZoomSpeed = (int?)comboBoxPTZSpeedFZ.SelectedItem ?? 0;
             }
 
             if (comboBoxPTZSpeedAP.Items.Count > 0)
             {
                 type_params.AutoPanSpeeds = comboBoxPTZSpeedAP.Items.Count;
-                type_params.DefaultAutoPanSpeed = (int)comboBoxPTZSpeedAP.SelectedItem;
+                type_params.DefaultAutoPanSpeed = (int?)comboBoxPTZSpeedAP.SelectedItem ?? 0;
             }
 
             return type_params;
@@ -542,6 +542,7 @@ namespace VideoClipBuilder.Common
                 groupBoxCommSettings.Enabled = true;
                 groupBoxPTZSpeedSettings.Enabled = true;
                 comboBoxPTZId.Enabled = true;
+                buttonSave.Enabled = true;
 
                 // Suppresses the type-change handler while the type is reselected below. Without
                 // this, setting SelectedIndex would re-enter UpdatePTZUI.
@@ -598,10 +599,10 @@ namespace VideoClipBuilder.Common
         private void comboBoxPTZTypes_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Reloads defaults only for selections made while the guard in Tag is true, meaning
-            // selections not made by UpdatePTZUI itself.
+            // selections not made by UpdatePTZUI itself. A type without parameters disables the settings.
             if ((bool)comboBoxPTZTypes.Tag)
             {
-                UpdatePTZUI(_type_info[comboBoxPTZTypes.SelectedIndex]);
+                UpdatePTZUI(comboBoxPTZTypes.SelectedIndex < _type_info.Length ? _type_info[comboBoxPTZTypes.SelectedIndex] : null);
             }
         }
 

@@ -40,7 +40,7 @@ namespace VideoClipBuilder.Common.Tests
             {
                 Type(1, names[0], 5, 2, 4800, 8, Parity.None, 0, 0),
                 Type(2, names[1], 12, 3, 9600, 7, Parity.Even, 8, 3),
-                Type(3, names[2], 1, 1, 2400, 8, Parity.Odd, 0, 0),
+                Type(3, names[2], 1, 1, 2400, 8, Parity.Odd, 8, 0),
                 Type(4, names[3], 998, 18, 19200, 8, Parity.Mark, 4, 4),
             };
             using (PTZForm form = new PTZForm(names, types))
@@ -53,12 +53,21 @@ namespace VideoClipBuilder.Common.Tests
                 Find<ComboBox>(form, "comboBoxPTZTypes").SelectedIndex = 1;
                 Assert.Equal(Settings(types[1]), Settings(form.GetPTZInformation()));
                 Assert.True(form.PTZInfoChanged);
+
+                Find<ComboBox>(form, "comboBoxPTZTypes").SelectedIndex = 2;
+                Assert.Equal(Settings(types[2]), Settings(form.GetPTZInformation()));
             }
-            using (PTZForm form = new PTZForm(new[] { names[0], names[1] }, types.GetRange(0, 2)))
+            using (PTZForm form = new PTZForm(names, types.GetRange(0, 2)))
             {
                 form.Show();
                 Application.DoEvents();
                 Assert.Equal(Settings(types[0]), Settings(form.GetPTZInformation()));
+
+                Find<ComboBox>(form, "comboBoxPTZTypes").SelectedIndex = 3;
+                Assert.False(Find<Button>(form, "buttonSave").Enabled);
+                Find<ComboBox>(form, "comboBoxPTZTypes").SelectedIndex = 1;
+                Assert.True(Find<Button>(form, "buttonSave").Enabled);
+                Assert.Equal(Settings(types[1]), Settings(form.GetPTZInformation()));
             }
         }
 
