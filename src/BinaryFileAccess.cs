@@ -198,6 +198,8 @@ namespace VideoClipBuilder.Common
             try
             {
                 _binary_writer.Write(data);
+                // Flushed at once, so a full disk fails this chunk instead of a silent close.
+                _binary_writer.Flush();
                 status = true;
             }
             catch (UnauthorizedAccessException ex)
@@ -242,8 +244,9 @@ namespace VideoClipBuilder.Common
                 _binary_writer.Close();
                 _filewriter_stream.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ErrorMessage = ex.Message;
             }
         }
     }

@@ -584,16 +584,17 @@ namespace VideoClipBuilder.Common
                         // create data structure to handle writing a file for the next operations 
                         this._writers[result.FindID] = write_info;
                     }
+                    // The name is stored first, so a failed first chunk, like a later timeout,
+                    // deletes the file by this name.
+                    this._SetFileName(result.FindID, filename);
                     // write the first file data operation
                     FindNextInformation next_info = this.WriteNext(result.FindID, data);
                     result.Success = next_info.Success;
                     if (!result.Success) result.ErrorMessage = next_info.ErrorMessage;
                     else
                     {
-                        // Size and name are stored only after the first chunk succeeds, so a
-                        // timeout after that deletes the file by this name.
+                        // The size is stored only after the first chunk succeeds.
                         this._SetFileSize(result.FindID, file_size);
-                        this._SetFileName(result.FindID, filename);
                     }
                 }
                 this._RegisterActivity(result.FindID); // create timeout timer

@@ -26,11 +26,11 @@ namespace VideoClipBuilder.Common
             {
                 try
                 {
-                    // The file is never disposed here, so its handle stays open until the object
-                    // is collected.
-                    File f = File.Create(path);
-                    fileid = f.Tag.Comment;     // the comment tag holds the file id
-                    result = !String.IsNullOrEmpty(fileid);
+                    using (File f = File.Create(path))
+                    {
+                        fileid = f.Tag.Comment;     // the comment tag holds the file id
+                        result = !String.IsNullOrEmpty(fileid);
+                    }
                 }
                 catch (CorruptFileException)
                 {
@@ -57,10 +57,12 @@ namespace VideoClipBuilder.Common
             {
                 try
                 {
-                    File f = File.Create(path);
-                    // Whatever comment the file already holds is replaced by the id.
-                    f.Tag.Comment = fileid;     // the comment tag holds the file id
-                    f.Save();
+                    using (File f = File.Create(path))
+                    {
+                        // Whatever comment the file already holds is replaced by the id.
+                        f.Tag.Comment = fileid;     // the comment tag holds the file id
+                        f.Save();
+                    }
                     result = true;
                 }
                 catch (CorruptFileException)

@@ -110,6 +110,15 @@ namespace VideoClipBuilder.Common.Tests
         }
 
         [Fact]
+        public void Write_FailsOnAFullDiskAtTheChunk()
+        {
+            BinaryFileAccess writer = new BinaryFileAccess();
+            Assert.True(writer.StartWrite("/dev/full", true));
+            Assert.False(writer.Write(new byte[] { 1, 2, 3 }));
+            writer.StopWrite();
+        }
+
+        [Fact]
         public void IdleUpload_IsDroppedAfterTimeoutAndItsPartialFileDeleted()
         {
             BinaryFileTransfer transfer = new BinaryFileTransfer();
