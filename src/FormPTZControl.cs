@@ -385,6 +385,8 @@ namespace VideoClipBuilder.Common
             {
                 if (File.Exists(Path.Combine(_source_path, file)))
                 {
+                    // The image it replaces is released, as FromFile holds its file open.
+                    if (picture_box.BackgroundImage != null) picture_box.BackgroundImage.Dispose();
                     picture_box.BackgroundImage = Image.FromFile(Path.Combine(_source_path, file));
                     picture_box.BackgroundImageLayout = ImageLayout.Stretch;
                 }

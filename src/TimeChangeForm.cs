@@ -30,6 +30,8 @@ namespace VideoClipBuilder.Common
 
             monthCalendar1.MaxSelectionCount = 1;
             Shown += new EventHandler(TimeChangeForm_Shown);
+            // However the dialog closes, the clock stops; Shown starts it again.
+            FormClosed += delegate { _t.Stop(); };
             dateTimePicker1.ValueChanged += new EventHandler(dateTimePicker1_ValueChanged);
             monthCalendar1.DateChanged += new DateRangeEventHandler(monthCalendar1_DateChanged);
 
