@@ -187,7 +187,7 @@ namespace VideoClipBuilder.Common
         }
 
         /// <summary>
-        /// Writes the data to the current buffer
+        /// Writes the data to the file
         /// </summary>
         /// <param name="data"></param>
         /// <returns></returns>
