@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
@@ -35,8 +36,10 @@ namespace VideoClipBuilder.Common.Tests
             return form;
         }
 
-        [Fact]
-        public void ListsTheServersUsersAndAddsOne()
+        /// <summary>
+        /// Runs the job on the dialog shown against a stand-in clip server of its own.
+        /// </summary>
+        private static void WithServer(Action<ClipServerStandIn, UserManagementForm> job)
         {
             int port = FreePort();
             ServiceHost host = ClipServerStandIn.Open(port, new VideoBuildParameters().BuildServerServiceName);
@@ -44,30 +47,7 @@ namespace VideoClipBuilder.Common.Tests
             {
                 using (UserManagementForm form = ShowForm(port))
                 {
-                    ListBox users = Find<ListBox>(form, "listBoxUsers");
-                    Assert.Equal(new[] { "admin", "[ADD NEW USER]" }, users.Items.Cast<string>());
-
-                    TextBox name = Find<TextBox>(form, "textBoxUsername");
-                    Assert.True(KeyRefused(name, '!'));
-                    Assert.False(KeyRefused(name, 'C'));
-                    name.Text = new string('a', 20);
-                    Assert.True(KeyRefused(name, 'b'));
-                    Assert.False(KeyRefused(name, '\b'));
-                    name.Text = "Carol";
-                    Find<TextBox>(form, "textBoxPassword").Text = "pass1";
-                    Find<TextBox>(form, "textBoxPassword2").Text = "pass1";
-                    RadioButton user_level = Find<RadioButton>(form, "radioUser");
-                    user_level.Checked = true;
-                    Mouse(user_level, "OnMouseClick");
-                    Find<DataGridView>(form, "dataGridCameras").Rows[1].Cells[1].Value = false;
-                    Find<Button>(form, "buttonAdd").PerformClick();
-                    RunUntil(() => users.Items.Count == 3);
-
-                    UserInfo stored = ((ClipServerStandIn)host.SingletonInstance).UserManagementGetUsers().Last();
-                    Assert.Equal("carol", stored.Name);
-                    Assert.Equal("pass1", stored.Password);
-                    Assert.Equal("0101101" + "1" + "00000005", stored.ProfileString);
-                    Assert.Equal("carol", users.SelectedItem);
+                    job((ClipServerStandIn)host.SingletonInstance, form);
                 }
             }
             finally
@@ -77,27 +57,50 @@ namespace VideoClipBuilder.Common.Tests
         }
 
         [Fact]
+        public void ListsTheServersUsersAndAddsOne()
+        {
+            WithServer((server, form) =>
+            {
+                ListBox users = Find<ListBox>(form, "listBoxUsers");
+                Assert.Equal(new[] { "admin", "[ADD NEW USER]" }, users.Items.Cast<string>());
+
+                TextBox name = Find<TextBox>(form, "textBoxUsername");
+                Assert.True(KeyRefused(name, '!'));
+                Assert.False(KeyRefused(name, 'C'));
+                name.Text = new string('a', 20);
+                Assert.True(KeyRefused(name, 'b'));
+                Assert.False(KeyRefused(name, '\b'));
+                name.Text = "Carol";
+                Find<TextBox>(form, "textBoxPassword").Text = "pass1";
+                Find<TextBox>(form, "textBoxPassword2").Text = "pass1";
+                RadioButton user_level = Find<RadioButton>(form, "radioUser");
+                user_level.Checked = true;
+                Mouse(user_level, "OnMouseClick");
+                Find<DataGridView>(form, "dataGridCameras").Rows[1].Cells[1].Value = false;
+                Find<Button>(form, "buttonAdd").PerformClick();
+                RunUntil(() => users.Items.Count == 3);
+
+                UserInfo stored = server.UserManagementGetUsers().Last();
+                Assert.Equal("carol", stored.Name);
+                Assert.Equal("pass1", stored.Password);
+                Assert.Equal("0101101" + "1" + "00000005", stored.ProfileString);
+                Assert.Equal("carol", users.SelectedItem);
+            });
+        }
+
+        [Fact]
         public void RefusesToUntickTheDefaultUser()
         {
-            int port = FreePort();
-            ServiceHost host = ClipServerStandIn.Open(port, new VideoBuildParameters().BuildServerServiceName);
-            try
+            WithServer((server, form) =>
             {
-                using (UserManagementForm form = ShowForm(port))
-                {
-                    Find<ListBox>(form, "listBoxUsers").SelectedItem = "admin";
-                    Find<CheckBox>(form, "checkBoxDefaultUser").Checked = false;
-                    List<string> messages = AnswerMessageBoxes(() => Find<Button>(form, "buttonUpdate").PerformClick());
+                Find<ListBox>(form, "listBoxUsers").SelectedItem = "admin";
+                Find<CheckBox>(form, "checkBoxDefaultUser").Checked = false;
+                List<string> messages = AnswerMessageBoxes(() => Find<Button>(form, "buttonUpdate").PerformClick());
 
-                    Assert.Equal(2, messages.Count);
-                    Assert.StartsWith("User Management: Update Failed.", messages[1]);
-                    Assert.True(((ClipServerStandIn)host.SingletonInstance).UserManagementGetUsers()[0].DefaultUser);
-                }
-            }
-            finally
-            {
-                host.Close();
-            }
+                Assert.Equal(2, messages.Count);
+                Assert.StartsWith("User Management: Update Failed.", messages[1]);
+                Assert.True(server.UserManagementGetUsers()[0].DefaultUser);
+            });
         }
 
         [Fact]
