@@ -247,13 +247,13 @@ namespace VideoClipBuilder.Common.UserInformation
                 if (tokens[0].Length == 16)
                 {
 
-                    string camera_16Bit_HighNibble = tokens[0].Substring(12, 4);
-                    string camera_16Bit_LowNibble = tokens[0].Substring(8, 4);
-                    camera_16Bit_HighNibble = Convert.ToString(Convert.ToInt32(camera_16Bit_HighNibble, 16), 2).PadLeft(16, '0');
-                    camera_16Bit_LowNibble = Convert.ToString(Convert.ToInt32(camera_16Bit_LowNibble, 16), 2).PadLeft(16, '0');
+                    string cameras_0_to_15 = tokens[0].Substring(12, 4);
+                    string cameras_16_to_31 = tokens[0].Substring(8, 4);
+                    cameras_0_to_15 = Convert.ToString(Convert.ToInt32(cameras_0_to_15, 16), 2).PadLeft(16, '0');
+                    cameras_16_to_31 = Convert.ToString(Convert.ToInt32(cameras_16_to_31, 16), 2).PadLeft(16, '0');
                     // The two halves rebuild the 32-bit value of characters 8 to 15. Reading from
                     // the end gives bit 0 first, so mask "00000005" turns on cameras 0 and 2.
-                    string big_string = camera_16Bit_LowNibble + camera_16Bit_HighNibble;
+                    string big_string = cameras_16_to_31 + cameras_0_to_15;
                     for
                     (
                         int i = 0, j = big_string.Length - 1;
