@@ -305,7 +305,7 @@ namespace VideoClipBuilder.Common
 
                     // calculate the number of chunks this file will be transferred
                     // the file data read in the data chunks will be saved in the file back to disk
-                    result.Chunks = (int)Math.Ceiling((double)result.FileSize / (double)(read_info.BufferSize));
+                    result.Chunks = (int)Math.Ceiling((double)result.FileSize / read_info.BufferSize);
 
                     byte[] data;
 
