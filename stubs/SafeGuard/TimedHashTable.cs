@@ -26,7 +26,6 @@ namespace SafeGuard.Utilities.CustomCollections
 
         public event TimeExpiredDelegate TimeExpired;
 
-        private readonly Dictionary<object, object> _values = new Dictionary<object, object>();
         private readonly Dictionary<object, DateTime> _last_set = new Dictionary<object, DateTime>();
         private readonly object _sync = new object();
         private readonly Timer _timer;
@@ -45,13 +44,13 @@ namespace SafeGuard.Utilities.CustomCollections
                 lock (_sync)
                 {
                     _expiration_time = value;
-                    if (_values.Count > 0) _StartTimer();
+                    if (_last_set.Count > 0) _StartTimer();
                 }
             }
         }
 
         /// <summary>
-        /// Stores the value and (re)starts the idle time of its key.
+        /// (Re)starts the idle time of the key; no caller reads the value back, so it isn't kept.
         /// </summary>
         public object this[object key]
         {
@@ -59,9 +58,8 @@ namespace SafeGuard.Utilities.CustomCollections
             {
                 lock (_sync)
                 {
-                    _values[key] = value;
                     _last_set[key] = DateTime.UtcNow;
-                    if (_values.Count == 1) _StartTimer();
+                    if (_last_set.Count == 1) _StartTimer();
                 }
             }
         }
@@ -85,10 +83,9 @@ namespace SafeGuard.Utilities.CustomCollections
                 }
                 foreach (object key in expired)
                 {
-                    _values.Remove(key);
                     _last_set.Remove(key);
                 }
-                if (_values.Count == 0) _timer.Change(Timeout.Infinite, Timeout.Infinite);
+                if (_last_set.Count == 0) _timer.Change(Timeout.Infinite, Timeout.Infinite);
             }
             TimeExpiredDelegate handler = TimeExpired;
             if (handler == null) return;
